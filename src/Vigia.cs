@@ -240,7 +240,7 @@ namespace VigiaWS
 
                 e.Cancel = true;
                 _backgroundWorker.ReportProgress(12);
-                btnPrinIniciar.Text = "Iniciar";
+                BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
             }
             else if (_backgroundWorker.CancellationPending)
             {
@@ -248,7 +248,7 @@ namespace VigiaWS
 
                 e.Cancel = true;
                 _backgroundWorker.ReportProgress(12);
-                btnPrinIniciar.Text = "Iniciar";
+                BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
             }
             else
             {
@@ -263,7 +263,7 @@ namespace VigiaWS
                     {
                         timerEjecucion.Dispose();
                         e.Cancel = true;
-                        btnPrinIniciar.Text = "Iniciar";
+                        BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
                         _backgroundWorker.ReportProgress(12);
                         return;
                     }
@@ -348,7 +348,7 @@ namespace VigiaWS
                                 {
                                     timerEjecucion.Dispose();
                                     e.Cancel = true;
-                                    btnPrinIniciar.Text = "Iniciar";
+                                    BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
                                     _backgroundWorker.ReportProgress(12);
                                     return;
                                 }
@@ -356,7 +356,7 @@ namespace VigiaWS
                                 {
                                     timerEjecucion.Dispose();
                                     e.Cancel = true;
-                                    btnPrinIniciar.Text = "Iniciar";
+                                    BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
                                     _backgroundWorker.ReportProgress(12);
                                     return;
                                 }
@@ -368,14 +368,14 @@ namespace VigiaWS
                                 {
                                     timerEjecucion.Dispose();
                                     e.Cancel = true;
-                                    btnPrinIniciar.Text = "Iniciar";
+                                    BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
                                     _backgroundWorker.ReportProgress(12);
                                     return;
                                 }
                                 else if (_backgroundWorker.CancellationPending)
                                 {
                                     timerEjecucion.Dispose();
-                                    btnPrinIniciar.Text = "Iniciar";
+                                    BeginInvoke((Action)(() => btnPrinIniciar.Text = "Iniciar"));
                                     e.Cancel = true;
                                     _backgroundWorker.ReportProgress(12);
                                     return;
@@ -383,6 +383,9 @@ namespace VigiaWS
                             }
 
                         }
+                        // The run takes less than a second; waiting the second out keeps the
+                        // match above from starting it again within 14:45:00.
+                        Thread.Sleep(1000);
                     }
                 }
             }
@@ -399,7 +402,7 @@ namespace VigiaWS
             token = token.Trim();
             HttpClient client = new HttpClient();
 
-            string url = "https://api4.erp-cloud.example/webscraping/datosprevired";
+            string url = Properties.Settings.Default.UrlDatosPrevired;
 
             client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
 
@@ -454,7 +457,7 @@ namespace VigiaWS
         public string ObtenerToken()
         {
             string result = "";
-            var client = new RestClient("https://auth.erp-cloud.example/oauth2/v2/client_credentials/get_token");
+            var client = new RestClient(Properties.Settings.Default.UrlToken);
             var request = new RestRequest();
             request.Method = Method.POST;
             request.AddHeader("Content-Type", "application/json");

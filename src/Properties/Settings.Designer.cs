@@ -12,5 +12,23 @@ namespace VigiaWS.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://auth.erp-cloud.example/oauth2/v2/client_credentials/get_token")]
+        public string UrlToken {
+            get {
+                return ((string)(this["UrlToken"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://api4.erp-cloud.example/webscraping/datosprevired")]
+        public string UrlDatosPrevired {
+            get {
+                return ((string)(this["UrlDatosPrevired"]));
+            }
+        }
     }
 }
