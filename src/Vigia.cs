@@ -383,8 +383,8 @@ namespace VigiaWS
                             }
 
                         }
-                        // The run takes less than a second; waiting the second out keeps the
-                        // match above from starting it again within 14:45:00.
+                        // Waiting one second takes the clock past 14:45:00, so the match above
+                        // starts the run once and not again within the same second.
                         Thread.Sleep(1000);
                     }
                 }
