@@ -3,13 +3,13 @@
 # el servicio de token (POST .../oauth2/v2/client_credentials/get_token) y el de actualizacion
 # Previred (POST .../webscraping/datosprevired). No es el servicio real: en lugar del scraping y
 # de la base de datos lee un archivo de indicadores y lo compara con lo que guardo la ultima vez.
-# Uso: servicios.py PUERTO [CLIENTE.json] [INDICADORES.json]   (PUERTO 0: uno libre, que imprime)
+# Uso: servicios.py PUERTO [CLIENTE.json]   (PUERTO 0: uno libre, que imprime)
 import json, os, secrets, sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 
 AQUI = os.path.dirname(os.path.abspath(__file__))
 CLIENTE = sys.argv[2] if len(sys.argv) > 2 else os.path.join(AQUI, "cliente.json")
-INDICADORES = sys.argv[3] if len(sys.argv) > 3 else os.path.join(AQUI, "indicadores.json")
+INDICADORES = os.path.join(AQUI, "indicadores.json")
 CAMPOS = ("clientId", "clientSecret", "userId", "userPassword")
 tokens, guardados = set(), {}
 
@@ -54,8 +54,8 @@ class Servicios(BaseHTTPRequestHandler):
         try:
             with open(INDICADORES) as archivo:
                 indicadores = json.load(archivo)
-        except (ValueError, OSError) as error:
-            return self.responder(200, {"estado": "ERROR", "detalle": str(error)})
+        except (ValueError, OSError):
+            return self.responder(200, {"estado": "ERROR"})
         if indicadores == guardados.get("ultimo"):
             return self.responder(200, {"estado": "NO ACTUALIZADO"})
         guardados["ultimo"] = indicadores
