@@ -149,7 +149,7 @@ namespace VigiaWS
                         textoLog = "corre cada una hora" + DateTime.Now.ToString();
                         break;
                     case 3:
-                        textoLog = "Error al Ejecutar Consulta Previred";
+                        textoLog = "Error al Ejecutar Consulta Previred " + userState;
                         break;
                     case 4:
                         textoLog = "Instancia " + instancia + " Configuracion Cargada con exito";
@@ -309,7 +309,7 @@ namespace VigiaWS
                                     Task<string> responseString = EjecutarPostWS(token1);
                                     // Result blocks this worker thread until the POST finishes. A
                                     // non-success answer is plain text, so parsing it throws and
-                                    // the catch reports code 12.
+                                    // the catch reports code 3 with the error's message.
                                     object jsonEnObjeto = JsonConvert.DeserializeObject(responseString.Result.ToString());
                                     resultado = jsonEnObjeto.ToString();
 
@@ -339,7 +339,7 @@ namespace VigiaWS
                                 }
                                 catch (Exception Ex)
                                 {
-                                    _backgroundWorker.ReportProgress(12);
+                                    _backgroundWorker.ReportProgress(3, Ex.GetBaseException().Message);
                                 }
 
                                 // Cancellation is checked again after each run, before the loop

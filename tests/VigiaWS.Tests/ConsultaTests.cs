@@ -26,6 +26,9 @@ namespace VigiaWS.Tests
                 Assert.True(Ayuda.Esperar(() => log.Text.Contains(exito), limite), log.Text);
                 int token = log.Text.IndexOf("Obteniendo Token");
                 Assert.InRange(token, 0, log.Text.IndexOf(exito));
+                // Una sola consulta por las 14:45:00, aunque el token y el POST respondan en ese segundo.
+                Ayuda.Esperar(() => false, DateTime.Today.AddHours(14).AddMinutes(45).AddSeconds(2));
+                Assert.Equal(token, log.Text.LastIndexOf("Obteniendo Token"));
 
                 boton.PerformClick();
                 Assert.True(Ayuda.Esperar(() => boton.Text == "Iniciar", DateTime.Now.AddSeconds(20)), boton.Text);

@@ -48,6 +48,8 @@ namespace VigiaWS.Tests
         [Fact]
         public void IniciarArrancaElWorkerYDetenerLoDetiene()
         {
+            // Como .NET con depurador: un control tocado desde el hilo del worker lanza la excepción.
+            Control.CheckForIllegalCrossThreadCalls = true;
             using (var ventana = Ayuda.AbrirVentana())
             {
                 var boton = Ayuda.Control<Button>(ventana, "btnPrinIniciar");
