@@ -45,19 +45,19 @@ namespace VigiaWS
         /// Sets the button caption and the detener flag for each state and returns true for the
         /// three defined values. Any other value changes nothing and returns false.
         /// </summary>
-        private bool Estado(EnumEstado TipoAcceso)
+        private bool Estado(EnumEstado nuevoEstado)
         {
             bool rs = false;
             string sql = string.Empty;
 
-            if (TipoAcceso == EnumEstado.Normal)
+            if (nuevoEstado == EnumEstado.Normal)
             {
                 btnPrinIniciar.Text = "Iniciar";
                 detener = false;
                 rs = true;
                 estado = EnumEstado.Normal;
             }
-            if (TipoAcceso == EnumEstado.Actualizando)
+            if (nuevoEstado == EnumEstado.Actualizando)
             {
                 btnPrinIniciar.Enabled = true;
                 btnPrinIniciar.Text = "Detener";
@@ -65,7 +65,7 @@ namespace VigiaWS
                 rs = true;
                 estado = EnumEstado.Actualizando;
             }
-            if (TipoAcceso == EnumEstado.DeteniendoActualizacion)
+            if (nuevoEstado == EnumEstado.DeteniendoActualizacion)
             {
                 btnPrinIniciar.Text = "Deteniendo";
                 detener = true;
@@ -255,7 +255,7 @@ namespace VigiaWS
                 timerEjecucion.Start();
                 while (true)
                 {
-                    int value = 0;
+                    int diaSemana = 0;
 
                     // Either flag ends the loop. It then disposes the timer, marks the work
                     // cancelled and logs code 12.
@@ -276,14 +276,14 @@ namespace VigiaWS
                         {
                             switch (DateTime.Today.DayOfWeek)
                             {
-                                case DayOfWeek.Monday: value = 1; break;
-                                case DayOfWeek.Tuesday: value = 2; break;
-                                case DayOfWeek.Wednesday: value = 3; break;
-                                case DayOfWeek.Thursday: value = 4; break;
-                                case DayOfWeek.Friday: value = 5; break;
-                                case DayOfWeek.Saturday: value = 6; break;
-                                case DayOfWeek.Sunday: value = 7; break;
-                                default: value = 0; break;
+                                case DayOfWeek.Monday: diaSemana = 1; break;
+                                case DayOfWeek.Tuesday: diaSemana = 2; break;
+                                case DayOfWeek.Wednesday: diaSemana = 3; break;
+                                case DayOfWeek.Thursday: diaSemana = 4; break;
+                                case DayOfWeek.Friday: diaSemana = 5; break;
+                                case DayOfWeek.Saturday: diaSemana = 6; break;
+                                case DayOfWeek.Sunday: diaSemana = 7; break;
+                                default: diaSemana = 0; break;
                             }
 
                             _backgroundWorker.ReportProgress(9);
@@ -292,25 +292,25 @@ namespace VigiaWS
                             string horaInicioString = horaInicio.ToString("HH:mm:ss");
                             string horaFinString = horaFin.ToString("HH:mm:ss");
 
-                            string token1 = ObtenerToken();
+                            string tokenBearer = ObtenerToken();
                             // ObtenerToken returns the raw response body. This strips the key, and
                             // EjecutarPostWS strips the braces and quotes. For example,
                             // {"bearer_token":"abc"} becomes {"abc"} here and abc there.
-                            token1 = token1.Replace("\"bearer_token\":", "");
+                            tokenBearer = tokenBearer.Replace("\"bearer_token\":", "");
 
                             _backgroundWorker.ReportProgress(10);
                             // An empty body counts as no token. Only then is code 18 logged, and
                             // no POST is made.
-                            if (!token1.Equals(""))
+                            if (!tokenBearer.Equals(""))
                             {
                                 try
                                 {
                                     string resultado = string.Empty;
-                                    Task<string> responseString = EjecutarPostWS(token1);
+                                    Task<string> responseTask = EjecutarPostWS(tokenBearer);
                                     // Result blocks this worker thread until the POST finishes. A
                                     // non-success answer is plain text, so parsing it throws and
                                     // the catch reports code 3 with the error's message.
-                                    object jsonEnObjeto = JsonConvert.DeserializeObject(responseString.Result.ToString());
+                                    object jsonEnObjeto = JsonConvert.DeserializeObject(responseTask.Result.ToString());
                                     resultado = jsonEnObjeto.ToString();
 
                                     // "NO ACTUALIZADO" contains "ACTUALIZADO", so it must be
