@@ -15,7 +15,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static VigiaWS.Vigia;
 
 namespace VigiaWS
 {
@@ -131,10 +130,9 @@ namespace VigiaWS
         {
             if (_backgroundWorker != null && _backgroundWorker.IsBusy)
             {
-                int progressPercentage = 0;
                 string textoLog = "";
 
-                progressPercentage = e.ProgressPercentage;
+                int progressPercentage = e.ProgressPercentage;
                 string userState = e.UserState as string;
 
                 switch (progressPercentage)
@@ -305,13 +303,12 @@ namespace VigiaWS
                             {
                                 try
                                 {
-                                    string resultado = string.Empty;
                                     Task<string> responseTask = EjecutarPostWS(tokenBearer);
                                     // Result blocks this worker thread until the POST finishes. A
                                     // non-success answer is plain text, so parsing it throws and
                                     // the catch reports code 3 with the error's message.
-                                    object jsonEnObjeto = JsonConvert.DeserializeObject(responseTask.Result.ToString());
-                                    resultado = jsonEnObjeto.ToString();
+                                    object jsonEnObjeto = JsonConvert.DeserializeObject(responseTask.Result);
+                                    string resultado = jsonEnObjeto.ToString();
 
                                     // "NO ACTUALIZADO" contains "ACTUALIZADO", so it must be
                                     // tested first. Otherwise every negative answer would be
@@ -419,7 +416,7 @@ namespace VigiaWS
             }
             else
             {
-                return string.Format("Error en la respuesta de la API: " + response.StatusCode);
+                return "Error en la respuesta de la API: " + response.StatusCode;
             }
 
         }
@@ -471,7 +468,7 @@ namespace VigiaWS
             IRestResponse response = client.Execute(request);
 
 
-            Task<OkObjectResult> responseTask = Task.FromResult(new OkObjectResult(response.Content.ToString()));
+            Task<OkObjectResult> responseTask = Task.FromResult(new OkObjectResult(response.Content));
             // Verificar si hubo un error
             if (responseTask.IsFaulted)
             {
@@ -481,7 +478,7 @@ namespace VigiaWS
             {
                 result = responseTask.Result.Value.ToString();
             }
-            return result.ToString();
+            return result;
 
         }
 
