@@ -47,7 +47,6 @@ namespace VigiaWS
         private bool Estado(EnumEstado nuevoEstado)
         {
             bool rs = false;
-            string sql = string.Empty;
 
             if (nuevoEstado == EnumEstado.Normal)
             {
@@ -203,7 +202,6 @@ namespace VigiaWS
                 // the next message starts a fresh log.
                 if (rtbPrinLog.Lines.Length > 500)
                 {
-                    int cantidad = rtbPrinLog.Lines.Length - 500;
                     rtbPrinLog.Text = "";
                 }
                 rtbPrinLog.AppendText("\n");
@@ -285,10 +283,6 @@ namespace VigiaWS
                             }
 
                             _backgroundWorker.ReportProgress(9);
-                            DateTime horaInicio = DateTime.Now;
-                            DateTime horaFin = horaInicio.AddMinutes(5);
-                            string horaInicioString = horaInicio.ToString("HH:mm:ss");
-                            string horaFinString = horaFin.ToString("HH:mm:ss");
 
                             string tokenBearer = ObtenerToken();
                             // ObtenerToken returns the raw response body. This strips the key, and
